@@ -1,0 +1,133 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class AllyWizardAIScript : MonoBehaviour {
+	public List<Transform> enemies;
+	public Transform targetEnemy;
+
+	public float currentHealth = 30f;
+	public float maxHealth = 30f;
+	public float defense = 1.5f;
+	public float moveSpeed = 3f;
+
+	public float distance;
+	public float shootInterval = 2f;
+	public float fireballSpeed = 20f;
+	public float fireballTimer;
+
+	public GameObject fireball;
+	public Transform shootPoint;
+
+	void Start ()
+	{
+		targetEnemy = null;
+		slider.maxValue = currentHealth;
+		slider.value = currentHealth;
+		anim = this.gameObject.GetComponent<Animator> ();
+	}
+
+	void Awake ()
+	{
+		
+	}
+
+	private Animator anim;
+	public bool walking, damaged, attacking;
+	public Slider slider;
+	void Update ()
+	{
+		anim.SetBool ("walk", walking);
+		anim.SetBool ("damaged", damaged);
+		anim.SetBool ("attack", attacking);
+		if (currentHealth <= 0f) { //destroy if HP is 0
+			Destroy (gameObject);
+		}
+		targetedEnemy ();
+		if (targetEnemy != null) {
+			walking = true;
+			float distance = Vector2.Distance (targetEnemy.transform.position, transform.position);
+			if (distance > 10) {
+				transform.position = Vector2.MoveTowards (this.transform.position, targetEnemy.position, moveSpeed * Time.deltaTime);
+			}
+		}
+	}
+
+	public void damage (float damage)
+	{
+		if (damage > 0) {
+			slider.gameObject.SetActive (true);
+			damaged = true;
+			currentHealth -= damage / defense;
+			slider.value = currentHealth;
+		} else if (damage < 0) {
+			currentHealth -= damage;
+			slider.value = currentHealth;
+		}
+		damaged = false;
+		if (currentHealth > maxHealth) {
+			currentHealth = maxHealth;
+		}
+	}
+
+	public void addEnemiesToList () 
+	{            
+		enemies = new List<Transform>();
+		GameObject[] swordesArray = GameObject.FindGameObjectsWithTag ("SwordE");
+		GameObject[] archersArray = GameObject.FindGameObjectsWithTag ("ArcherE");
+		GameObject[] wizardsArray = GameObject.FindGameObjectsWithTag ("WizardE");
+		GameObject[] priestsArray = GameObject.FindGameObjectsWithTag ("PriestE");
+
+		foreach (GameObject swordE in swordesArray) {
+			addTarget (swordE.transform);
+		}
+		foreach (GameObject archE in archersArray) {
+			addTarget (archE.transform);
+		}
+		foreach (GameObject wizE in wizardsArray) {
+			addTarget (wizE.transform);
+		}
+		foreach (GameObject priE in priestsArray) {
+			addTarget (priE.transform);
+		}
+	}
+
+	public void addTarget (Transform enemy)
+	{
+		enemies.Add(enemy);
+	}
+
+	public void distToTarget ()
+	{   
+		if (enemies.Count > 1) {
+			enemies.Sort (delegate(Transform t1, Transform t2) {
+				return Vector2.Distance (t1.transform.position, transform.position).CompareTo (Vector2.Distance (t2.transform.position, transform.position));
+			});
+		}
+	}
+
+	public void targetedEnemy ()
+	{
+		if (targetEnemy == null) {
+			addEnemiesToList ();
+		}
+		distToTarget ();
+		targetEnemy = enemies.Count > 0 ? enemies [0] : null;
+	}
+
+	public void Attack ()
+	{
+		fireballTimer += Time.deltaTime;
+		if (fireballTimer >= shootInterval) {
+			attacking = true;
+			Vector2 direction = (targetEnemy.transform.position - transform.position);
+
+			direction.Normalize();
+			GameObject element = Instantiate (fireball, shootPoint.transform.position, shootPoint.transform.rotation) as GameObject;
+			Rigidbody2D rbd = element.GetComponent<Rigidbody2D> ();
+			rbd.velocity = direction * fireballSpeed;
+			fireballTimer = 0;
+		}
+		attacking = false;
+	}
+}

@@ -1,0 +1,89 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+public class Cato : MonoBehaviour
+{
+    public float currentHealth = 160f;
+    public float maxHealth = 160f;
+
+    public bool vulnerable;
+
+    public float defense = 1.5f;
+    private float dmg = 20f;
+    public Collider2D attackTrigger;
+    public GameObject player;
+    public int randNum;
+    public Transform[] spots;
+    public float speed;
+    Vector3 playerpos;
+
+    public bool useAttack1;
+    // Start is called before the first frame update
+    void Start()
+    {
+        StartCoroutine("cato");
+        player = GameObject.FindGameObjectWithTag("Player");
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if(player.transform.position.x > this.gameObject.transform.position.x)
+        {
+            transform.localScale = new Vector3(-2f,2f,1f);
+        }
+
+        if(player.transform.position.x < this.gameObject.transform.position.x)
+        {
+            transform.localScale = new Vector3(2f,2f,1f);
+        }
+
+        if(currentHealth <= 0)
+        {
+            Destroy(gameObject);
+            SceneManager.LoadScene("Medelia");
+        }
+    }
+
+    public void damage(float dmg)
+    {
+        currentHealth -= dmg/defense;
+    }
+
+    IEnumerator cato()
+    {
+        while(true)
+        {
+            GetComponent<Rigidbody2D>().isKinematic = true;
+            speed = 0.4f;
+            randNum = Random.Range(0,3);
+            while(transform.position != spots[randNum].position)
+            {
+                transform.position = Vector2.MoveTowards(this.transform.position, spots[randNum].position, speed);
+                yield return null;
+            }
+            playerpos = player.transform.position;
+            GetComponent<BoxCollider2D>().isTrigger = false;
+            GetComponent<Rigidbody2D>().isKinematic = false;
+            while(this.transform.position.x != playerpos.x)
+            {
+                transform.position = Vector2.MoveTowards(this.transform.position, playerpos, speed);
+                yield return null;
+            }
+            vulnerable = true;
+            yield return new WaitForSeconds(4);
+            vulnerable = false;
+            yield return null;
+        }
+    }
+    void OnTriggerEnter2D(Collider2D col)
+    {
+        if(!col.isTrigger && col.CompareTag("Player"))
+        {
+            col.GetComponent<PlayerMovementScript>().damage(dmg);
+        }
+    }
+}

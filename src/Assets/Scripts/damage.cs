@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class bullet : MonoBehaviour
+{
+    public float dmg = 13f;
+    void OnTriggerEnter2D(Collider2D col)
+    {
+        if(!col.isTrigger)
+        {
+            if(col.CompareTag("Player"))
+            {
+                col.GetComponent<PlayerMovementScript>().damage(dmg);
+            }
+            Destroy(gameObject);
+        }
+    }
+}
