@@ -49,6 +49,7 @@ public class AllyPriestAIScript : MonoBehaviour {
 				transform.position = Vector2.MoveTowards (this.transform.position, targetAlly.position, moveSpeed * Time.deltaTime);
 			}else{
 				walking = false;
+				Attack ();
 			}
 		}
 	}

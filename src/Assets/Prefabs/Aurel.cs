@@ -149,7 +149,7 @@ public class Aurel : MonoBehaviour
         }
 
         distToTarget();
-        targetEnemy = enemies[0];
+        targetEnemy = enemies.Count > 0 ? enemies[0] : null;
     }
 
     public void Attack()

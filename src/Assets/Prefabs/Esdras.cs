@@ -68,6 +68,7 @@ public class Esdras : MonoBehaviour
                 else
                 {
                     walking = false;
+                    Attack();
                 }
         }
 
@@ -164,7 +165,7 @@ public class Esdras : MonoBehaviour
         }
         
         distToTarget();
-        targetAlly = allies[0];
+        targetAlly = allies.Count > 0 ? allies[0] : null;
     }
 
     void Attack()

@@ -56,6 +56,7 @@ public class EnemyPriest : MonoBehaviour
             else
             {
                 walking = false;
+                Attack();
             }
 
 
