@@ -64,6 +64,7 @@ public abstract class Field
 		default:
 			var esdras = unit.AddComponent<Esdras> ();
 			esdras.attackTrigger = Prefabs.Box (unit, 14, 4, true);
+			esdras.attackTrigger.enabled = false;
 			return esdras;
 		}
 	}

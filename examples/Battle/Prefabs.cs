@@ -123,6 +123,7 @@ public static class Prefabs
 		var script = unit.AddComponent<AllyPriestAIScript> ();
 		script.slider = HealthBar (unit);
 		script.attackTrigger = Box (unit, 14, 4, true);
+		script.attackTrigger.enabled = false;
 		TriggerChild<PriestAHealTr> (unit, "HealArea", 6).GetComponent<PriestAHealTr> ().allyPriest = script;
 		return Prefab (unit);
 	}
@@ -164,6 +165,7 @@ public static class Prefabs
 		var script = unit.AddComponent<EnemyPriest> ();
 		script.slider = HealthBar (unit);
 		script.attackTrigger = Box (unit, 14, 4, true);
+		script.attackTrigger.enabled = false;
 		TriggerChild<PriestEAttTr> (unit, "HealArea", 6).GetComponent<PriestEAttTr> ().enemyPriest = script;
 		return Prefab (unit);
 	}
