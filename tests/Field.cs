@@ -10,6 +10,9 @@ using Xunit;
 
 public abstract class Field
 {
+	protected static readonly string[] Allies = { "SwordA", "ArcherA", "WizardA", "PriestA" };
+	protected static readonly string[] Enemies = { "SwordE", "ArcherE", "WizardE", "PriestE" };
+
 	protected Field ()
 	{
 		EngineLoop.Reset ();

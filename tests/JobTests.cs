@@ -1,7 +1,7 @@
 // One test for each job in the list of jobs, through the scripts as a scene joins them.
 using System;
+using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class JobTests : Field
@@ -80,10 +80,9 @@ public class JobTests : Field
 	public void Job07_AllySpawner ()
 	{
 		Prefabs.Player (0);
-		AllySpawner spawner = Prefabs.AllySpawner (-45);
-		RunUntil (() => Standing ("SwordA", "ArcherA", "WizardA", "PriestA") == 1, 3);
-		GameObject ally = GameObject.Find (spawner.swordA.name + "(Clone)") ?? GameObject.Find (spawner.archerA.name + "(Clone)")
-			?? GameObject.Find (spawner.wizA.name + "(Clone)") ?? GameObject.Find (spawner.priestA.name + "(Clone)");
+		Prefabs.AllySpawner (-45);
+		RunUntil (() => Standing (Allies) == 1, 3);
+		GameObject ally = Allies.Select (GameObject.FindGameObjectWithTag).First (found => found is not null);
 		Assert.InRange (ally.transform.position.x, -48, -42);
 	}
 
@@ -137,7 +136,7 @@ public class JobTests : Field
 	{
 		GameObject player = Prefabs.Player (-50);
 		Prefabs.EnemySpawner (0, player);
-		RunUntil (() => Standing ("SwordE", "ArcherE", "WizardE", "PriestE") == 1, 2);
+		RunUntil (() => Standing (Enemies) == 1, 2);
 	}
 
 	[Fact]

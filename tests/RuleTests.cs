@@ -1,5 +1,4 @@
 // The rules, branches and error paths that the jobs rest on.
-using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -87,14 +86,14 @@ public class RuleTests : Field
 		GameObject player = Prefabs.Player (10);
 		EnemySpawner spawner = Prefabs.EnemySpawner (0, player);
 		Run (8);
-		Assert.Equal (0, Standing ("SwordE", "ArcherE", "WizardE", "PriestE"));
+		Assert.Equal (0, Standing (Enemies));
 
 		player.transform.position = new Vector3 (-10, Prefabs.GroundY, 0);
 		for (int i = 0; i < 20; i++) {
 			Spawn<EnemyPriest> (spawner.priestE, 100);
 		}
 		Run (8);
-		Assert.Equal (20, Standing ("SwordE", "ArcherE", "WizardE", "PriestE"));
+		Assert.Equal (20, Standing (Enemies));
 	}
 
 	[Fact]
@@ -105,7 +104,7 @@ public class RuleTests : Field
 			Spawn<AllySwordsmanScript> (spawner.swordA, 0);
 		}
 		Run (20);
-		Assert.Equal (9, Standing ("SwordA", "ArcherA", "WizardA", "PriestA"));
+		Assert.Equal (9, Standing (Allies));
 	}
 
 	[Theory]
