@@ -10,9 +10,6 @@ using Xunit;
 
 public abstract class Field
 {
-	protected static readonly string[] Allies = { "SwordA", "ArcherA", "WizardA", "PriestA" };
-	protected static readonly string[] Enemies = { "SwordE", "ArcherE", "WizardE", "PriestE" };
-
 	protected Field ()
 	{
 		EngineLoop.Reset ();
@@ -41,8 +38,6 @@ public abstract class Field
 	{
 		return UnityEngine.Object.Instantiate (prefab, new Vector3 (x, Prefabs.GroundY, 0), Quaternion.identity).GetComponent<T> ();
 	}
-
-	protected static int Standing (params string[] tags) => tags.Sum (tag => GameObject.FindGameObjectsWithTag (tag).Length);
 
 	protected static MonoBehaviour Hero (string tag, float x)
 	{

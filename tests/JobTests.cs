@@ -81,8 +81,8 @@ public class JobTests : Field
 	{
 		Prefabs.Player (0);
 		Prefabs.AllySpawner (-45);
-		RunUntil (() => Standing (Allies) == 1, 3);
-		GameObject ally = Allies.Select (GameObject.FindGameObjectWithTag).First (found => found is not null);
+		RunUntil (() => Prefabs.Standing (Prefabs.AllyTags) == 1, 3);
+		GameObject ally = Prefabs.AllyTags.Select (GameObject.FindGameObjectWithTag).First (found => found is not null);
 		Assert.InRange (ally.transform.position.x, -48, -42);
 	}
 
@@ -136,7 +136,7 @@ public class JobTests : Field
 	{
 		GameObject player = Prefabs.Player (-50);
 		Prefabs.EnemySpawner (0, player);
-		RunUntil (() => Standing (Enemies) == 1, 2);
+		RunUntil (() => Prefabs.Standing (Prefabs.EnemyTags) == 1, 2);
 	}
 
 	[Fact]

@@ -86,14 +86,14 @@ public class RuleTests : Field
 		GameObject player = Prefabs.Player (10);
 		EnemySpawner spawner = Prefabs.EnemySpawner (0, player);
 		Run (8);
-		Assert.Equal (0, Standing (Enemies));
+		Assert.Equal (0, Prefabs.Standing (Prefabs.EnemyTags));
 
 		player.transform.position = new Vector3 (-10, Prefabs.GroundY, 0);
 		for (int i = 0; i < 20; i++) {
 			Spawn<EnemyPriest> (spawner.priestE, 100);
 		}
 		Run (8);
-		Assert.Equal (20, Standing (Enemies));
+		Assert.Equal (20, Prefabs.Standing (Prefabs.EnemyTags));
 	}
 
 	[Fact]
@@ -104,7 +104,7 @@ public class RuleTests : Field
 			Spawn<AllySwordsmanScript> (spawner.swordA, 0);
 		}
 		Run (20);
-		Assert.Equal (9, Standing (Allies));
+		Assert.Equal (9, Prefabs.Standing (Prefabs.AllyTags));
 	}
 
 	[Theory]

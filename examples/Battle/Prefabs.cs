@@ -1,10 +1,17 @@
 // Builds, in code, what a level scene and its prefabs hold, from the game's own scripts.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
 public static class Prefabs
 {
 	public const float GroundY = -4.5f;
+
+	public static readonly string[] AllyTags = { "SwordA", "ArcherA", "WizardA", "PriestA" };
+	public static readonly string[] EnemyTags = { "SwordE", "ArcherE", "WizardE", "PriestE" };
+
+	// How many soldiers with these tags stand on the field.
+	public static int Standing (string[] tags) => tags.Sum (tag => GameObject.FindGameObjectsWithTag (tag).Length);
 
 	// An object in the scene with a solid body box of 1 x 2.
 	public static GameObject Unit (string name, string tag, float x)

@@ -1,15 +1,11 @@
 // The host's part of the engine: one battlefield of the tutorial road, played on the Unity stand-in until the
 // player reaches the level exit.
 using System;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
 static class Program
 {
-	static readonly string[] AllyTags = { "SwordA", "ArcherA", "WizardA", "PriestA" };
-	static readonly string[] EnemyTags = { "SwordE", "ArcherE", "WizardE", "PriestE" };
-
 	static void Main ()
 	{
 		const int framesPerSecond = 60;
@@ -30,11 +26,9 @@ static class Program
 			EngineLoop.RunFrame (1f / framesPerSecond);
 			if (frame % framesPerSecond == 0) {
 				var movement = player.GetComponent<PlayerMovementScript> ();
-				Console.WriteLine ($"{frame / framesPerSecond,3} s: player x {player.transform.position.x,6:F1} health {movement.currentHealth,5:F1}, allies {Standing (AllyTags),2}, enemies {Standing (EnemyTags),2}");
+				Console.WriteLine ($"{frame / framesPerSecond,3} s: player x {player.transform.position.x,6:F1} health {movement.currentHealth,5:F1}, allies {Prefabs.Standing (Prefabs.AllyTags),2}, enemies {Prefabs.Standing (Prefabs.EnemyTags),2}");
 			}
 		}
 		Console.WriteLine ("The exit asked for " + SceneManager.GetActiveScene ().name);
 	}
-
-	static int Standing (string[] tags) => tags.Sum (tag => GameObject.FindGameObjectsWithTag (tag).Length);
 }
