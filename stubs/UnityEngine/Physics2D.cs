@@ -15,13 +15,13 @@ namespace UnityEngine
 		public void AddForce (Vector2 force) => velocity += force * Time.fixedDeltaTime;
 	}
 
-	public class Collider2D : Behaviour
+	public abstract class Collider2D : Behaviour
 	{
 		public bool isTrigger;
 
-		internal virtual Vector2 Center => transform.position;
+		internal abstract Vector2 Center { get; }
 
-		internal virtual Vector2 Size => new Vector2 (0, 0);
+		internal abstract Vector2 Size { get; }
 	}
 
 	public class BoxCollider2D : Collider2D
