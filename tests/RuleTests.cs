@@ -14,6 +14,7 @@ public class RuleTests : Field
 		Assert.Equal (140, player.slider.value);
 		player.damage (-100);
 		Assert.Equal (150, player.currentHealth);
+		Assert.Equal (150, player.slider.value);
 
 		var archer = Spawn<AllyArcherAIScript> (Prefabs.AllyArcher (), 0);
 		archer.damage (-5);

@@ -84,7 +84,8 @@ public static class Prefabs
 		player.AddComponent<Rigidbody2D> ();
 		var movement = player.AddComponent<PlayerMovementScript> ();
 		movement.slider = HealthBar (player);
-		movement.slider.maxValue = movement.slider.value = movement.maxHealth;
+		movement.slider.maxValue = movement.maxHealth;
+		movement.slider.value = movement.maxHealth;
 		var attack = player.AddComponent<PlayerAttackScript> ();
 		attack.attackCD = 0.4f;
 		GameObject sword = Child (player, "AttackTrigger", 1.5f);

@@ -3,8 +3,9 @@ namespace UnityEngine.UI
 {
 	public class Slider : Behaviour
 	{
-		public float value;
-		public float maxValue;
+		float current;
+		public float maxValue = 1;
+		public float value { get { return current; } set { current = Mathf.Clamp (value, 0, maxValue); } }
 	}
 
 	public class Text : Behaviour
