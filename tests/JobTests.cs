@@ -91,12 +91,9 @@ public class JobTests : Field
 	{
 		GameObject player = Prefabs.Player (0);
 		var enemy = Spawn<EnemySwordsmanAIScript> (Prefabs.EnemySwordsman (), 8);
-		Run (2);
-		Assert.Equal (3, enemy.transform.position.x, 1);
-		Assert.Equal (2, enemy.transform.localScale.x);
-
-		Input.SetAxis ("Horizontal", 1);
 		RunUntil (() => player.GetComponent<PlayerMovementScript> ().currentHealth < 150);
+		Assert.InRange (enemy.transform.position.x, 2, 2.5f);
+		Assert.Equal (2, enemy.transform.localScale.x);
 		Assert.Equal (150 - 10 / 2.5f, player.GetComponent<PlayerMovementScript> ().currentHealth, 3);
 	}
 
@@ -123,7 +120,7 @@ public class JobTests : Field
 	[Fact]
 	public void Job11_EnemyPriest ()
 	{
-		Prefabs.Player (7);
+		Prefabs.Player (50);
 		var swordsman = Spawn<EnemySwordsmanAIScript> (Prefabs.EnemySwordsman (), 10);
 		swordsman.currentHealth = 20;
 		Spawn<EnemyPriest> (Prefabs.EnemyPriest (), 30);
@@ -170,6 +167,7 @@ public class JobTests : Field
 	{
 		Hero ("Esdras", 0);
 		var ally = Spawn<AllySwordsmanScript> (Prefabs.AllySwordsman (), 20);
+		Spawn<AllySwordsmanScript> (Prefabs.AllySwordsman (), 40);
 		ally.currentHealth = 20;
 		RunUntil (() => ally.currentHealth > 20);
 		Assert.Equal (30, ally.currentHealth);

@@ -1,4 +1,6 @@
 // The rules, branches and error paths that the jobs rest on.
+using System;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -155,6 +157,97 @@ public class RuleTests : Field
 		Run (0.1f);
 		Assert.True (near == null);
 		Assert.Same (far.transform, ally.targetEnemy);
+	}
+
+	// A soldier, hero or priest at 0 with two listed units at 10 and 14; one that is not its target goes, and a newcomer
+	// that it would pick comes.
+	[Theory]
+	[InlineData ("AllySwordsman", "EnemySwordsman", 6)]
+	[InlineData ("AllyArcher", "EnemySwordsman", 6)]
+	[InlineData ("AllyWizard", "EnemySwordsman", 6)]
+	[InlineData ("AllyPriest", "AllySwordsman", 200)]
+	[InlineData ("Aurel", "EnemySwordsman", 6)]
+	[InlineData ("Esdras", "AllySwordsman", 6)]
+	[InlineData ("EnemySwordsman", "AllySwordsman", 6)]
+	[InlineData ("EnemyArcher", "AllySwordsman", 6)]
+	[InlineData ("EnemyWizard", "AllySwordsman", 6)]
+	[InlineData ("EnemyPriest", "EnemySwordsman", 200)]
+	public void UnitRebuildsItsListWhenAListedUnitOtherThanItsTargetIsDestroyed (string unitName, string othersName, float newcomerX)
+	{
+		Prefabs.Player (100);
+		MonoBehaviour unit = Make (unitName);
+		var others = (GameObject) typeof (Prefabs).GetMethod (othersName).Invoke (null, null);
+		Transform a = Spawn<Transform> (others, 10), b = Spawn<Transform> (others, 14);
+		FieldInfo targetField = unit.GetType ().GetField ("targetEnemy") ?? unit.GetType ().GetField ("targetAlly");
+		Func<Transform> target = () => (Transform) targetField.GetValue (unit);
+		RunUntil (() => target () != null, 2);
+		UnityEngine.Object.Destroy ((target () == a ? b : a).gameObject);
+		Transform newcomer = Spawn<Transform> (others, newcomerX);
+		RunUntil (() => target () == newcomer, 2);
+		Assert.Empty (EngineLoop.Errors);
+	}
+
+	[Theory]
+	[InlineData ("Reima")]
+	[InlineData ("AllySwordsman")]
+	[InlineData ("EnemySwordsman")]
+	public void SwingEndsWhenItsTargetIsGone (string unitName)
+	{
+		Prefabs.Player (-100);
+		dynamic unit = Make (unitName);
+		Transform target = Spawn<Transform> (unitName == "EnemySwordsman" ? Prefabs.AllySwordsman () : Prefabs.EnemySwordsman (), 6);
+		RunUntil (() => unit.attacking, 3);
+		UnityEngine.Object.Destroy (target.gameObject);
+		Run (unit.attackCD + 0.1f);
+		Assert.False (unit.attacking);
+		Assert.False (unit.attackTrigger.enabled);
+	}
+
+	static MonoBehaviour Make (string name)
+	{
+		MethodInfo prefab = typeof (Prefabs).GetMethod (name);
+		return prefab == null ? Hero (name, 0) : Spawn<MonoBehaviour> ((GameObject) prefab.Invoke (null, null), 0);
+	}
+
+	[Theory]
+	[InlineData ("Aurel")]
+	[InlineData ("Heike")]
+	public void HeroArcherShootsAnEnemyInRangeFromTheStartWithoutAnException (string tag)
+	{
+		Prefabs.Player (100);
+		Hero (tag, 0);
+		var enemy = Spawn<EnemySwordsmanAIScript> (Prefabs.EnemySwordsman (), 8);
+		RunUntil (() => enemy.currentHealth < 50, 5);
+		Assert.Empty (EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void AnimatorSeesTheHitAndTheShotForAFrame ()
+	{
+		var player = Prefabs.Player (0).GetComponent<PlayerMovementScript> ();
+		Run (0.1f);
+		player.damage (25);
+		EngineLoop.RunFrame (1f / 60f);
+		Assert.True (player.GetComponent<Animator> ().GetBool ("damaged"));
+		EngineLoop.RunFrame (1f / 60f);
+		Assert.False (player.GetComponent<Animator> ().GetBool ("damaged"));
+
+		Animator heike = Hero ("Heike", 50).GetComponent<Animator> ();
+		Spawn<EnemySwordsmanAIScript> (Prefabs.EnemySwordsman (), 60);
+		RunUntil (() => heike.GetBool ("attack"), 5);
+	}
+
+	[Fact]
+	public void PriestHealsASoldierWhoseBodyIsAChildObject ()
+	{
+		Prefabs.Player (7);
+		var swordsman = Spawn<EnemySwordsmanAIScript> (Prefabs.EnemySwordsman (), 10);
+		swordsman.GetComponent<BoxCollider2D> ().enabled = false;
+		Prefabs.Box (Prefabs.Child (swordsman.gameObject, "Body", 0), 1, 2, false).tag = "SwordE";
+		swordsman.currentHealth = 20;
+		Spawn<EnemyPriest> (Prefabs.EnemyPriest (), 30);
+		RunUntil (() => swordsman.currentHealth > 20);
+		Assert.Empty (EngineLoop.Errors);
 	}
 
 	[Fact]

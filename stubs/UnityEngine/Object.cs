@@ -123,11 +123,17 @@ namespace UnityEngine
 		}
 	}
 
+	public class MissingReferenceException : System.Exception
+	{
+		public MissingReferenceException (string message) : base (message) { }
+	}
+
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
 
-		public Transform transform => gameObject.transform;
+		// As in Unity, a destroyed component's transform can no longer be read.
+		public Transform transform => IsGone ? throw new MissingReferenceException ("The " + GetType ().Name + " has been destroyed") : gameObject.transform;
 
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 

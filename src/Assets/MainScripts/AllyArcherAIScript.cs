@@ -40,6 +40,8 @@ public class AllyArcherAIScript : MonoBehaviour {
 		anim.SetBool ("walk", walking);
 		anim.SetBool ("damaged", damaged);
 		anim.SetBool ("attack", attacking);
+		damaged = false;
+		attacking = false;
 		if (currentHealth <= 0f) { //destroy if HP is 0
 			Destroy (gameObject);
 		}
@@ -50,6 +52,8 @@ public class AllyArcherAIScript : MonoBehaviour {
 			if (distance > 15) {
 				
 				transform.position = Vector2.MoveTowards (this.transform.position, targetEnemy.position, moveSpeed * Time.deltaTime);
+			} else {
+				walking = false;
 			}
 		}
 	}
@@ -65,7 +69,6 @@ public class AllyArcherAIScript : MonoBehaviour {
 			currentHealth -= damage;
 			slider.value = currentHealth;
 		}
-		damaged = false;
 		if (currentHealth > maxHealth) {
 			currentHealth = maxHealth;
 		}
@@ -109,7 +112,7 @@ public class AllyArcherAIScript : MonoBehaviour {
 
 	public void targetedEnemy ()
 	{
-		if (targetEnemy == null) {
+		if (targetEnemy == null || enemies.Exists (enemy => enemy == null)) {
 			addEnemiesToList ();
 		}
 		distToTarget ();
@@ -119,7 +122,7 @@ public class AllyArcherAIScript : MonoBehaviour {
 	public void Attack ()
 	{
 		arrowTimer += Time.deltaTime;
-		if (arrowTimer >= shootInterval) {
+		if (arrowTimer >= shootInterval && targetEnemy != null) {
 			attacking = true;
 			Vector2 direction = (targetEnemy.transform.position - transform.position);
 
@@ -129,6 +132,5 @@ public class AllyArcherAIScript : MonoBehaviour {
 			rbd.velocity = direction * arrowSpeed;
 			arrowTimer = 0;
 		}
-		attacking = false;
 	}
 }

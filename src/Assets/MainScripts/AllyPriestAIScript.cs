@@ -38,6 +38,7 @@ public class AllyPriestAIScript : MonoBehaviour {
 		anim.SetBool ("walk", walking);
 		anim.SetBool ("damaged", damaged);
 		anim.SetBool ("attack", attacking);
+		damaged = false;
 		if (currentHealth <= 0f) { //destroy if HP is 0			
 			Destroy (gameObject);
 		}
@@ -65,7 +66,6 @@ public class AllyPriestAIScript : MonoBehaviour {
 			currentHealth -= damage;
 			slider.value = currentHealth;
 		}
-		damaged = false;
 		if (currentHealth > maxHealth) {
 			currentHealth = maxHealth;
 		}
@@ -111,7 +111,7 @@ public class AllyPriestAIScript : MonoBehaviour {
 
 	public void targetedEnemy ()
 	{
-		if (targetAlly == null) {
+		if (targetAlly == null || allies.Exists (ally => ally == null)) {
 			addAlliesToList ();
 		}
 		distToTarget ();
@@ -138,20 +138,20 @@ public class AllyPriestAIScript : MonoBehaviour {
 	void OnTriggerEnter2D (Collider2D col)
 	{
 		if (col.CompareTag ("Player") && col.GetComponentInParent<PlayerMovementScript>().currentHealth < col.GetComponentInParent<PlayerMovementScript>().maxHealth) {
-			col.GetComponent<PlayerMovementScript> ().damage (dmg);
+			col.GetComponentInParent<PlayerMovementScript> ().damage (dmg);
 		}
 
 		if (col.CompareTag ("SwordA") && col.GetComponentInParent<AllySwordsmanScript>().currentHealth < col.GetComponentInParent<AllySwordsmanScript>().maxHealth) {
-			col.GetComponent<AllySwordsmanScript> ().damage (dmg);
+			col.GetComponentInParent<AllySwordsmanScript> ().damage (dmg);
 		}
 		if (col.CompareTag ("ArcherA") && col.GetComponentInParent<AllyArcherAIScript>().currentHealth < col.GetComponentInParent<AllyArcherAIScript>().maxHealth) {
-			col.GetComponent<AllyArcherAIScript> ().damage (dmg);
+			col.GetComponentInParent<AllyArcherAIScript> ().damage (dmg);
 		}
 		if (col.CompareTag ("WizardA") && col.GetComponentInParent<AllyWizardAIScript>().currentHealth < col.GetComponentInParent<AllyWizardAIScript>().maxHealth) {
-			col.GetComponent<AllyWizardAIScript> ().damage (dmg);
+			col.GetComponentInParent<AllyWizardAIScript> ().damage (dmg);
 		}
 		if (col.CompareTag ("PriestA") && col.GetComponentInParent<AllyPriestAIScript>().currentHealth < col.GetComponentInParent<AllyPriestAIScript>().maxHealth) {
-			col.GetComponent<AllyPriestAIScript> ().damage (dmg);
+			col.GetComponentInParent<AllyPriestAIScript> ().damage (dmg);
 		}
 	}
 }

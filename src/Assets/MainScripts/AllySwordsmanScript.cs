@@ -37,6 +37,7 @@ public class AllySwordsmanScript : MonoBehaviour {
 		anim.SetBool ("walk", walking);
 		anim.SetBool ("damaged", damaged);
 		anim.SetBool ("attack", attacking);
+		damaged = false;
 		if (currentHealth <= 0f) { //destroy if HP is 0
 			Destroy (gameObject);
 		}
@@ -47,10 +48,12 @@ public class AllySwordsmanScript : MonoBehaviour {
 			if (distance > 2) {
 				transform.position = Vector2.MoveTowards (this.transform.position, targetEnemy.position, moveSpeed * Time.deltaTime);
 			}
-			if (distance < 3) {
+			if (distance < 3 || attacking) {
 				walking = false;
 				Attack ();
 			}
+		} else if (attacking) {
+			Attack ();
 		}
 		//gets within attack range of closest enemy is outside range then starts moving toward it
 	}
@@ -66,7 +69,6 @@ public class AllySwordsmanScript : MonoBehaviour {
 			currentHealth -= damage;
 			slider.value = currentHealth;
 		}
-		damaged = false;
 		if (currentHealth > maxHealth) {
 			currentHealth = maxHealth;
 		}
@@ -110,7 +112,7 @@ public class AllySwordsmanScript : MonoBehaviour {
 
 	public void targetedEnemy ()
 	{
-		if (targetEnemy == null) {
+		if (targetEnemy == null || enemies.Exists (enemy => enemy == null)) {
 			addEnemiesToList ();
 		}
 		distToTarget ();

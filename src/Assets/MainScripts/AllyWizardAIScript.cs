@@ -40,6 +40,8 @@ public class AllyWizardAIScript : MonoBehaviour {
 		anim.SetBool ("walk", walking);
 		anim.SetBool ("damaged", damaged);
 		anim.SetBool ("attack", attacking);
+		damaged = false;
+		attacking = false;
 		if (currentHealth <= 0f) { //destroy if HP is 0
 			Destroy (gameObject);
 		}
@@ -49,6 +51,8 @@ public class AllyWizardAIScript : MonoBehaviour {
 			float distance = Vector2.Distance (targetEnemy.transform.position, transform.position);
 			if (distance > 10) {
 				transform.position = Vector2.MoveTowards (this.transform.position, targetEnemy.position, moveSpeed * Time.deltaTime);
+			} else {
+				walking = false;
 			}
 		}
 	}
@@ -64,7 +68,6 @@ public class AllyWizardAIScript : MonoBehaviour {
 			currentHealth -= damage;
 			slider.value = currentHealth;
 		}
-		damaged = false;
 		if (currentHealth > maxHealth) {
 			currentHealth = maxHealth;
 		}
@@ -108,7 +111,7 @@ public class AllyWizardAIScript : MonoBehaviour {
 
 	public void targetedEnemy ()
 	{
-		if (targetEnemy == null) {
+		if (targetEnemy == null || enemies.Exists (enemy => enemy == null)) {
 			addEnemiesToList ();
 		}
 		distToTarget ();
@@ -118,7 +121,7 @@ public class AllyWizardAIScript : MonoBehaviour {
 	public void Attack ()
 	{
 		fireballTimer += Time.deltaTime;
-		if (fireballTimer >= shootInterval) {
+		if (fireballTimer >= shootInterval && targetEnemy != null) {
 			attacking = true;
 			Vector2 direction = (targetEnemy.transform.position - transform.position);
 
@@ -128,6 +131,5 @@ public class AllyWizardAIScript : MonoBehaviour {
 			rbd.velocity = direction * fireballSpeed;
 			fireballTimer = 0;
 		}
-		attacking = false;
 	}
 }

@@ -13,25 +13,25 @@ public class PriestAHealTr : MonoBehaviour {
 		if (col.CompareTag ("Player") && col.GetComponentInParent<PlayerMovementScript>().currentHealth < col.GetComponentInParent<PlayerMovementScript>().maxHealth) {
 			print ("Player health: " + col.GetComponentInParent<PlayerMovementScript>().currentHealth);
 			print ("Player maxhealth: " + col.GetComponentInParent<PlayerMovementScript>().maxHealth);
-			col.GetComponent<PlayerMovementScript> ().damage (-3); //heals with negative damage
+			col.GetComponentInParent<PlayerMovementScript> ().damage (-3); //heals with negative damage
 		}
 		
 		if (col.CompareTag ("SwordA") && col.GetComponentInParent<AllySwordsmanScript>().currentHealth < col.GetComponentInParent<AllySwordsmanScript>().maxHealth) {
 			print ("SwordA health: " + col.GetComponentInParent<AllySwordsmanScript>().currentHealth);
 			print ("SwordA health: " + col.GetComponentInParent<AllySwordsmanScript>().currentHealth);
-			col.GetComponent<AllySwordsmanScript> ().damage (-3);
+			col.GetComponentInParent<AllySwordsmanScript> ().damage (-3);
 		}
 		if (col.CompareTag ("ArcherA") && col.GetComponentInParent<AllyArcherAIScript>().currentHealth < col.GetComponentInParent<AllyArcherAIScript>().maxHealth) {
 			print ("ArcherA health:" + col.GetComponentInParent<AllyArcherAIScript>().currentHealth);
 			print ("ArcherA maxHealth:" + col.GetComponentInParent<AllyArcherAIScript>().maxHealth);
 			print ("ArherA health: " + col.GetComponentInParent<AllyArcherAIScript>().currentHealth);
-			col.GetComponent<AllyArcherAIScript> ().damage (-3);
+			col.GetComponentInParent<AllyArcherAIScript> ().damage (-3);
 		}
 		if (col.CompareTag ("WizardA") && col.GetComponentInParent<AllyWizardAIScript>().currentHealth < col.GetComponentInParent<AllyWizardAIScript>().maxHealth) {
-			col.GetComponent<AllyWizardAIScript> ().damage (-3);
+			col.GetComponentInParent<AllyWizardAIScript> ().damage (-3);
 		}
 		if (col.CompareTag ("PriestA") && col.GetComponentInParent<AllyPriestAIScript>().currentHealth < col.GetComponentInParent<AllyPriestAIScript>().maxHealth) {
-			col.GetComponent<AllyPriestAIScript> ().damage (-3);
+			col.GetComponentInParent<AllyPriestAIScript> ().damage (-3);
 		}
 	}
 }

@@ -47,6 +47,7 @@ public class Aurel : MonoBehaviour
         anim.SetBool("attack1", useAttack1);
         anim.SetBool("attack2", useAttack2);
         anim.SetBool("special", special);
+        useAttack1 = false;
 
         if (currentHealth <= 0)
         {
@@ -143,7 +144,7 @@ public class Aurel : MonoBehaviour
     public void targetedEnemy()
     {
 
-        if (targetEnemy == null)
+        if (targetEnemy == null || enemies.Exists(enemy => enemy == null))
         {
             addEnemiesToList();
         }
@@ -156,7 +157,7 @@ public class Aurel : MonoBehaviour
     {
         arrowTimer += Time.deltaTime;
 
-        if(arrowTimer >= shootInterval)
+        if(arrowTimer >= shootInterval && targetEnemy != null)
         {
             useAttack1 = true;
             Vector2 direction = ((Vector2)(targetEnemy.transform.position - transform.position)).normalized;
@@ -164,6 +165,5 @@ public class Aurel : MonoBehaviour
             atk.GetComponent<Rigidbody2D>().velocity = direction * arrowSpeed;
             arrowTimer = 0;
         }
-        useAttack1 = false;
     }
 }

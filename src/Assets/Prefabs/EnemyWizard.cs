@@ -46,6 +46,8 @@ public class EnemyWizard : MonoBehaviour
         anim.SetBool("walk", walking);
         anim.SetBool("damaged", damaged);
         anim.SetBool("attack", attacking);
+        damaged = false;
+        attacking = false;
 
         if (currentHealth <= 0)
         {
@@ -86,8 +88,6 @@ public class EnemyWizard : MonoBehaviour
             currentHealth -= damage;
             slider.value = currentHealth;
         }
-
-        damaged = false;
 
         if (currentHealth > maxHealth)
         {
@@ -146,7 +146,7 @@ public class EnemyWizard : MonoBehaviour
 
     public void targetedEnemy()
     {
-        if (targetAlly == null)
+        if (targetAlly == null || allies.Exists(ally => ally == null))
         {
             addAlliesToList();
         }
@@ -159,7 +159,7 @@ public class EnemyWizard : MonoBehaviour
     {
         fireballTimer += Time.deltaTime;
 
-        if (fireballTimer >= shootInterval)
+        if (fireballTimer >= shootInterval && targetAlly != null)
         {
             attacking = true;
             Vector2 direction = ((Vector2)(targetAlly.transform.position - transform.position)).normalized;
@@ -167,7 +167,5 @@ public class EnemyWizard : MonoBehaviour
             fb.GetComponent<Rigidbody2D>().velocity = direction * fireballSpeed;
             fireballTimer = 0;
         }
-
-        attacking = false;
     }
 }

@@ -151,15 +151,15 @@ public class Esdras : MonoBehaviour
         {
             allies.Sort(delegate (Transform t1, Transform t2)
             {
-                return Vector2.Distance(t2.transform.position, transform.position).CompareTo
-                (Vector2.Distance(t1.transform.position, transform.position));
+                return Vector2.Distance(t1.transform.position, transform.position).CompareTo
+                (Vector2.Distance(t2.transform.position, transform.position));
             });
         }
     }
 
     public void targetedEnemy()
     {
-        if (targetAlly == null)
+        if (targetAlly == null || allies.Exists(ally => ally == null))
         {
             addAlliesToList();
         }
@@ -196,42 +196,42 @@ public class Esdras : MonoBehaviour
     {
         if (col.CompareTag("Player") && col.GetComponentInParent<PlayerMovementScript>().currentHealth < col.GetComponentInParent<PlayerMovementScript>().maxHealth)
         {
-            col.GetComponent<PlayerMovementScript>().damage(dmg);
+            col.GetComponentInParent<PlayerMovementScript>().damage(dmg);
         }
 
         if (col.CompareTag("Aurel") && col.GetComponentInParent<Aurel>().currentHealth < col.GetComponentInParent<Aurel>().maxHealth)
         {
-            col.GetComponent<Aurel>().damage(dmg);
+            col.GetComponentInParent<Aurel>().damage(dmg);
         }
 
         if (col.CompareTag("Heike") && col.GetComponentInParent<Heike>().currentHealth < col.GetComponentInParent<Heike>().maxHealth)
         {
-            col.GetComponent<Heike>().damage(dmg);
+            col.GetComponentInParent<Heike>().damage(dmg);
         }
 
         if (col.CompareTag("Reima") && col.GetComponentInParent<Reima>().currentHealth < col.GetComponentInParent<Reima>().maxHealth)
         {
-            col.GetComponent<Reima>().damage(dmg);
+            col.GetComponentInParent<Reima>().damage(dmg);
         }
 
         if (col.CompareTag("SwordA") && col.GetComponentInParent<AllySwordsmanScript>().currentHealth < col.GetComponentInParent<AllySwordsmanScript>().maxHealth)
         {
-            col.GetComponent<AllySwordsmanScript>().damage(dmg);
+            col.GetComponentInParent<AllySwordsmanScript>().damage(dmg);
         }
 
         if (col.CompareTag("ArcherA") && col.GetComponentInParent<AllyArcherAIScript>().currentHealth < col.GetComponentInParent<AllyArcherAIScript>().maxHealth)
         {
-            col.GetComponent<AllyArcherAIScript>().damage(dmg);
+            col.GetComponentInParent<AllyArcherAIScript>().damage(dmg);
         }
 
         if (col.CompareTag("WizardA") && col.GetComponentInParent<AllyWizardAIScript>().currentHealth < col.GetComponentInParent<AllyWizardAIScript>().maxHealth)
         {
-            col.GetComponent<AllyWizardAIScript>().damage(dmg);
+            col.GetComponentInParent<AllyWizardAIScript>().damage(dmg);
         }
 
         if (col.CompareTag("PriestA") && col.GetComponentInParent<AllyPriestAIScript>().currentHealth < col.GetComponentInParent<AllyPriestAIScript>().maxHealth)
         {
-            col.GetComponent<AllyPriestAIScript>().damage(dmg);
+            col.GetComponentInParent<AllyPriestAIScript>().damage(dmg);
         }
     }
 }

@@ -30,6 +30,7 @@ public class PlayerMovementScript : MonoBehaviour
         anim.SetBool("grounded", grounded);
         anim.SetFloat("playerSpeed", Mathf.Abs(Input.GetAxis("Horizontal")));
         anim.SetBool("damaged", damaged);
+        damaged = false;
 
         if(Input.GetKeyDown(KeyCode.Space) && grounded)
         {
@@ -84,8 +85,6 @@ public class PlayerMovementScript : MonoBehaviour
             currentHealth -= dmg;
             slider.value = currentHealth;
         }
-
-        damaged = false;
 
         if (currentHealth > maxHealth) {
             currentHealth = maxHealth;

@@ -67,12 +67,12 @@ public class Cato : MonoBehaviour
             }
             playerpos = player.transform.position;
             GetComponent<BoxCollider2D>().isTrigger = false;
-            GetComponent<Rigidbody2D>().isKinematic = false;
             while(this.transform.position.x != playerpos.x)
             {
                 transform.position = Vector2.MoveTowards(this.transform.position, playerpos, speed);
                 yield return null;
             }
+            GetComponent<Rigidbody2D>().isKinematic = false;
             vulnerable = true;
             yield return new WaitForSeconds(4);
             vulnerable = false;

@@ -41,6 +41,8 @@ public class EnemyArcher : MonoBehaviour
         anim.SetBool("walk", walking);
         anim.SetBool("damaged", damaged);
         anim.SetBool("attack", attacking);
+        damaged = false;
+        attacking = false;
         if(currentHealth <= 0)
         {
             Destroy(this.gameObject);
@@ -75,7 +77,6 @@ public class EnemyArcher : MonoBehaviour
             currentHealth -= damage;
             slider.value = currentHealth;
         }
-        damaged = false;
         if(currentHealth>maxHealth)
         {
             currentHealth = maxHealth;
@@ -125,7 +126,7 @@ public class EnemyArcher : MonoBehaviour
 
     public void targetedAlly()
     {
-        if (targetAlly == null)
+        if (targetAlly == null || allies.Exists(ally => ally == null))
         {
             addAlliesToList();
         }
@@ -138,7 +139,7 @@ public class EnemyArcher : MonoBehaviour
     public void Attack()
     {
         arrowTimer += Time.deltaTime;
-        if(arrowTimer >= shootInterval)
+        if(arrowTimer >= shootInterval && targetAlly != null)
         {
             attacking = true;
             Vector2 direction = targetAlly.transform.position - transform.position;
@@ -147,6 +148,5 @@ public class EnemyArcher : MonoBehaviour
             bulletGO.GetComponent<Rigidbody2D>().velocity = direction * arrowSpeed;
             arrowTimer = 0;
         }
-        attacking = false;
     }
 }

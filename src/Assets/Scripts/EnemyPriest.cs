@@ -40,6 +40,7 @@ public class EnemyPriest : MonoBehaviour
         anim.SetBool("walk", walking);
         anim.SetBool("damaged", damaged);
         anim.SetBool("attack", attacking);
+        damaged = false;
         if (currentHealth <= 0)
         {
             Destroy(this.gameObject);
@@ -78,7 +79,6 @@ public class EnemyPriest : MonoBehaviour
             currentHealth -= damage;
             slider.value = currentHealth;
         }
-        damaged = false;
         if (currentHealth > maxHealth)
         {
             currentHealth = maxHealth;
@@ -125,7 +125,7 @@ public class EnemyPriest : MonoBehaviour
 
     public void targetedEnemy()
     {
-        if (targetEnemy == null)
+        if (targetEnemy == null || enemies.Exists(enemy => enemy == null))
         {
             addAlliesToList();
         }
@@ -161,7 +161,7 @@ public class EnemyPriest : MonoBehaviour
         {
             print("SwordA health: " + col.GetComponentInParent<EnemySwordsmanAIScript>().currentHealth);
             print("SwordA health: " + col.GetComponentInParent<EnemySwordsmanAIScript>().currentHealth);
-            col.GetComponent<EnemySwordsmanAIScript>().damage(dmg);
+            col.GetComponentInParent<EnemySwordsmanAIScript>().damage(dmg);
         }
         if (col.CompareTag("ArcherE") && col.GetComponentInParent<EnemyArcher>().currentHealth < col.GetComponentInParent<EnemyArcher>().maxHealth)
         {
@@ -170,15 +170,15 @@ public class EnemyPriest : MonoBehaviour
             print("ArcherE maxHealth:" + col.GetComponentInParent<EnemyArcher>().maxHealth);
             
             print("ArherE health: " + col.GetComponentInParent<EnemyArcher>().currentHealth);
-            col.GetComponent<EnemyArcher>().damage(dmg);
+            col.GetComponentInParent<EnemyArcher>().damage(dmg);
         }
         if (col.CompareTag("WizardE") && col.GetComponentInParent<EnemyWizard>().currentHealth < col.GetComponentInParent<EnemyWizard>().maxHealth)
         {
-            col.GetComponent<EnemyWizard>().damage(dmg);
+            col.GetComponentInParent<EnemyWizard>().damage(dmg);
         }
         if (col.CompareTag("PriestE") && col.GetComponentInParent<EnemyPriest>().currentHealth < col.GetComponentInParent<EnemyPriest>().maxHealth)
         {
-            col.GetComponent<EnemyPriest>().damage(dmg);
+            col.GetComponentInParent<EnemyPriest>().damage(dmg);
         }
     }
 }

@@ -40,6 +40,7 @@ public class EnemySwordsmanAIScript : MonoBehaviour
         anim.SetBool("walk", walking);
         anim.SetBool("damaged", damaged);
         anim.SetBool("attack", attacking);
+        damaged = false;
         if (currentHealth <= 0)
         {
             Destroy(this.gameObject);
@@ -48,24 +49,28 @@ public class EnemySwordsmanAIScript : MonoBehaviour
         if (targetAlly != null)
         {
             walking = true;
-            if(player.transform.position.x > this.gameObject.transform.position.x)
+            if(targetAlly.position.x > this.gameObject.transform.position.x)
             {
                 transform.localScale = new Vector3(-2, 2, 1);
             } else
-            if (player.transform.position.x < this.gameObject.transform.position.x)
+            if (targetAlly.position.x < this.gameObject.transform.position.x)
             {
                 transform.localScale = new Vector3(2, 2, 1);
             }
             float distance = Vector2.Distance(targetAlly.transform.position, transform.position);
-            if (distance > 3)
+            if (distance > 2)
             {
                 transform.position = Vector2.MoveTowards(transform.position, targetAlly.position, moveSpeed * Time.deltaTime);
             }
-            if(distance < 2)
+            if(distance < 3 || attacking)
             {
                 Attack();
             }
             
+        }
+        else if (attacking)
+        {
+            Attack();
         }
     }
 
@@ -83,7 +88,6 @@ public class EnemySwordsmanAIScript : MonoBehaviour
             currentHealth -= damage;
             slider.value = currentHealth;
         }
-        damaged = false;
         if (currentHealth > maxHealth)
         {
             currentHealth = maxHealth;
@@ -131,7 +135,7 @@ public class EnemySwordsmanAIScript : MonoBehaviour
 
     public void targetedAlly()
     {
-        if (targetAlly == null)
+        if (targetAlly == null || allies.Exists(ally => ally == null))
         {
             addAlliesToList();
         }

@@ -15,7 +15,7 @@ public class PriestEAttTr : MonoBehaviour
         {
             print("SwordA health: " + col.GetComponentInParent<EnemySwordsmanAIScript>().currentHealth);
             print("SwordA health: " + col.GetComponentInParent<EnemySwordsmanAIScript>().currentHealth);
-            col.GetComponent<EnemySwordsmanAIScript>().damage(-3);
+            col.GetComponentInParent<EnemySwordsmanAIScript>().damage(-3);
         }
         if (col.CompareTag("ArcherE") && col.GetComponentInParent<EnemyArcher>().currentHealth < col.GetComponentInParent<EnemyArcher>().maxHealth)
         {
@@ -24,15 +24,15 @@ public class PriestEAttTr : MonoBehaviour
             print("ArcherE maxHealth:" + col.GetComponentInParent<EnemyArcher>().maxHealth);
 
             print("ArherE health: " + col.GetComponentInParent<EnemyArcher>().currentHealth);
-            col.GetComponent<EnemyArcher>().damage(-3);
+            col.GetComponentInParent<EnemyArcher>().damage(-3);
         }
         if (col.CompareTag("WizardE") && col.GetComponentInParent<EnemyWizard>().currentHealth < col.GetComponentInParent<EnemyWizard>().maxHealth)
         {
-            col.GetComponent<EnemyWizard>().damage(-3);
+            col.GetComponentInParent<EnemyWizard>().damage(-3);
         }
         if (col.CompareTag("PriestE") && col.GetComponentInParent<EnemyPriest>().currentHealth < col.GetComponentInParent<EnemyPriest>().maxHealth)
         {
-            col.GetComponent<EnemyPriest>().damage(-3);
+            col.GetComponentInParent<EnemyPriest>().damage(-3);
         }
     }
 }

@@ -64,6 +64,7 @@ public class merakscript : MonoBehaviour
     {
         while(true)
         {
+            GetComponent<Rigidbody2D>().isKinematic = true;
             randNum = Random.Range(0,3);
             speed = 0.4f;
             while(transform.position != spots[randNum].position)
@@ -77,6 +78,7 @@ public class merakscript : MonoBehaviour
             GetComponent<Rigidbody2D>().isKinematic = false;
             grounded = true;
             if (randNum == 1){
+                GetComponent<Rigidbody2D>().isKinematic = true;
                 while(this.transform.position.x != playerpos.x)
                 {
                     attacking = true;

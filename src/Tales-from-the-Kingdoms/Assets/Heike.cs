@@ -36,6 +36,7 @@ public class Heike : MonoBehaviour
         
         anim.SetBool("walk", walking);
         anim.SetBool("attack", attacking);
+        attacking = false;
 
         if (currentHealth <= 0)
         {
@@ -140,7 +141,7 @@ public class Heike : MonoBehaviour
 
         arrowTimer += Time.deltaTime;
 
-        if (arrowTimer >= shootInterval)
+        if (arrowTimer >= shootInterval && targetEnemy != null)
         {
             attacking = true;
             Vector2 dir = (targetEnemy.transform.position - transform.position);
@@ -152,8 +153,6 @@ public class Heike : MonoBehaviour
 
             arrowTimer = 0;
         }
-
-        attacking = false;
     
        
     }  

@@ -56,12 +56,16 @@ public class Reima : MonoBehaviour
                 transform.position = Vector2.MoveTowards(transform.position, targetEnemy.position, moveSpeed * Time.deltaTime);
             }
 
-            if(dist < 3)
+            if(dist < 3 || attacking)
             {
                 Attack();
                 walking = false;
             }
 
+        }
+        else if (attacking)
+        {
+            Attack();
         }
 
     }

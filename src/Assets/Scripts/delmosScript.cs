@@ -77,7 +77,6 @@ public class delmosScript : MonoBehaviour
             playerpos = player.transform.position;
             moving = false;
             GetComponent<BoxCollider2D>().isTrigger = false;
-            GetComponent<Rigidbody2D>().isKinematic = false;
             while(this.transform.position.x != playerpos.x)
             {
                 attacking = true;
@@ -85,6 +84,7 @@ public class delmosScript : MonoBehaviour
                 yield return null;
             }
             attacking = false;
+            GetComponent<Rigidbody2D>().isKinematic = false;
             vulnerable = true;
             yield return new WaitForSeconds(4);
             vulnerable = false;
