@@ -127,7 +127,7 @@ public class AllyArcherAIScript : MonoBehaviour {
 			Vector2 direction = (targetEnemy.transform.position - transform.position);
 
 			direction.Normalize();
-			GameObject element = Instantiate (arrow, shootPoint.transform.position, shootPoint.transform.rotation) as GameObject;
+			GameObject element = Instantiate (arrow, shootPoint.transform.position, shootPoint.transform.rotation);
 			Rigidbody2D rbd = element.GetComponent<Rigidbody2D> ();
 			rbd.velocity = direction * arrowSpeed;
 			arrowTimer = 0;

@@ -126,7 +126,7 @@ public class AllyWizardAIScript : MonoBehaviour {
 			Vector2 direction = (targetEnemy.transform.position - transform.position);
 
 			direction.Normalize();
-			GameObject element = Instantiate (fireball, shootPoint.transform.position, shootPoint.transform.rotation) as GameObject;
+			GameObject element = Instantiate (fireball, shootPoint.transform.position, shootPoint.transform.rotation);
 			Rigidbody2D rbd = element.GetComponent<Rigidbody2D> ();
 			rbd.velocity = direction * fireballSpeed;
 			fireballTimer = 0;

@@ -161,7 +161,7 @@ public class Aurel : MonoBehaviour
         {
             useAttack1 = true;
             Vector2 direction = ((Vector2)(targetEnemy.transform.position - transform.position)).normalized;
-            GameObject atk = Instantiate(arrow, shootPoint.transform.position, shootPoint.transform.rotation) as GameObject;
+            GameObject atk = Instantiate(arrow, shootPoint.transform.position, shootPoint.transform.rotation);
             atk.GetComponent<Rigidbody2D>().velocity = direction * arrowSpeed;
             arrowTimer = 0;
         }

@@ -163,7 +163,7 @@ public class EnemyWizard : MonoBehaviour
         {
             attacking = true;
             Vector2 direction = ((Vector2)(targetAlly.transform.position - transform.position)).normalized;
-            GameObject fb = Instantiate(fireball, shootPoint.transform.position, shootPoint.transform.rotation) as GameObject;
+            GameObject fb = Instantiate(fireball, shootPoint.transform.position, shootPoint.transform.rotation);
             fb.GetComponent<Rigidbody2D>().velocity = direction * fireballSpeed;
             fireballTimer = 0;
         }

@@ -79,7 +79,7 @@ public class juranScript : MonoBehaviour
             for (int i = 0; i < 3; i++)
             {
                 useAttack1 = true;
-                GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(projectile,
+                GameObject bullet = UnityEngine.Object.Instantiate(projectile,
                 spawnPoint.position, Quaternion.identity);
                 bullet.GetComponent<Rigidbody2D>().velocity = Vector2.left * 5;
                 yield return new WaitForSeconds(0.7f);
@@ -104,7 +104,7 @@ public class juranScript : MonoBehaviour
             for (int i = 0; i < 3; i++)
             {
                 useAttack2 = true;
-                GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(projectile,
+                GameObject bullet = UnityEngine.Object.Instantiate(projectile,
                 spawnPoint.position, Quaternion.identity);
                 
                 if (facingRight) {

@@ -144,7 +144,7 @@ public class EnemyArcher : MonoBehaviour
             attacking = true;
             Vector2 direction = targetAlly.transform.position - transform.position;
             direction.Normalize();
-            GameObject bulletGO = Instantiate(arrow, shootPoint.transform.position, shootPoint.transform.rotation) as GameObject;
+            GameObject bulletGO = Instantiate(arrow, shootPoint.transform.position, shootPoint.transform.rotation);
             bulletGO.GetComponent<Rigidbody2D>().velocity = direction * arrowSpeed;
             arrowTimer = 0;
         }

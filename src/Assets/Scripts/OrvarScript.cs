@@ -74,7 +74,7 @@ public class OrvarScript : MonoBehaviour
             for(int i = 0; i < 3; i++)
             {
                 attacking = true;
-                GameObject bullet = (GameObject)Instantiate(projectile, spawnPoint.position, Quaternion.identity);
+                GameObject bullet = Instantiate(projectile, spawnPoint.position, Quaternion.identity);
                 bullet.GetComponent<Rigidbody2D>().velocity = Vector2.left * 5f;
                 yield return new WaitForSeconds(.7f);
             }
@@ -93,7 +93,7 @@ public class OrvarScript : MonoBehaviour
             for(int i = 0; i < 3; i++)
             {
                 attacking = true;
-                GameObject bullet = (GameObject)Instantiate(projectile, spawnPoint.position, Quaternion.identity);
+                GameObject bullet = Instantiate(projectile, spawnPoint.position, Quaternion.identity);
                 bullet.GetComponent<Rigidbody2D>().velocity = Vector2.left * 5f;
                 yield return new WaitForSeconds(.9f);
             }

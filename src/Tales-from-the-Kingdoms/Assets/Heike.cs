@@ -148,7 +148,7 @@ public class Heike : MonoBehaviour
             dir.Normalize();
 
 
-            GameObject arrowRain = Instantiate(arrow, shootPoint.transform.position, shootPoint.transform.rotation) as GameObject;
+            GameObject arrowRain = Instantiate(arrow, shootPoint.transform.position, shootPoint.transform.rotation);
             arrowRain.GetComponent<Rigidbody2D>().velocity = dir * arrowSpeed;
 
             arrowTimer = 0;
