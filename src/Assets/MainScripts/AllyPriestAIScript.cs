@@ -74,24 +74,24 @@ public class AllyPriestAIScript : MonoBehaviour {
 	public void addAlliesToList () 
 	{            
 		allies = new List<Transform>();
-		GameObject playerArray = GameObject.FindGameObjectWithTag ("Player");
+		GameObject player = GameObject.FindGameObjectWithTag ("Player");
 		GameObject[] swordesArray = GameObject.FindGameObjectsWithTag ("SwordA");
 		GameObject[] archersArray = GameObject.FindGameObjectsWithTag ("ArcherA");
 		GameObject[] wizardsArray = GameObject.FindGameObjectsWithTag ("WizardA");
 		GameObject[] priestsArray = GameObject.FindGameObjectsWithTag ("PriestA");
 
-		addTarget (playerArray.transform);
-		foreach (GameObject swordE in swordesArray) {
-			addTarget (swordE.transform);
+		addTarget (player.transform);
+		foreach (GameObject ally in swordesArray) {
+			addTarget (ally.transform);
 		}
-		foreach (GameObject archE in archersArray) {
-			addTarget (archE.transform);
+		foreach (GameObject ally in archersArray) {
+			addTarget (ally.transform);
 		}
-		foreach (GameObject wizE in wizardsArray) {
-			addTarget (wizE.transform);
+		foreach (GameObject ally in wizardsArray) {
+			addTarget (ally.transform);
 		}
-		foreach (GameObject priE in priestsArray) {
-			addTarget (priE.transform);
+		foreach (GameObject ally in priestsArray) {
+			addTarget (ally.transform);
 		}
 	}
 

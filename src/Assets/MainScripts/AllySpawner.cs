@@ -26,31 +26,31 @@ public class AllySpawner : MonoBehaviour {
 		GameObject[] wizardsArray = GameObject.FindGameObjectsWithTag ("WizardA");
 		GameObject[] priestsArray = GameObject.FindGameObjectsWithTag ("PriestA");
 
-		foreach (GameObject swordE in swordesArray) {
-			allies.Add (swordE.transform);
+		foreach (GameObject ally in swordesArray) {
+			allies.Add (ally.transform);
 		}
-		foreach (GameObject archE in archersArray) {
-			allies.Add (archE.transform);
+		foreach (GameObject ally in archersArray) {
+			allies.Add (ally.transform);
 		}
-		foreach (GameObject wizE in wizardsArray) {
-			allies.Add (wizE.transform);
+		foreach (GameObject ally in wizardsArray) {
+			allies.Add (ally.transform);
 		}
-		foreach (GameObject priE in priestsArray) {
-			allies.Add (priE.transform);
+		foreach (GameObject ally in priestsArray) {
+			allies.Add (ally.transform);
 		}
 		count = allies.Count;
 		if (count < 9) {
-			int num = Random.Range (0, 100);
+			int changeUnit = Random.Range (0, 100);
 
-			float z = Random.Range (-3f, 3f);
-			if (num < 35) { //swordsmen
-				Instantiate (swordA, new Vector3 (this.transform.position.x + z, this.transform.position.y, this.transform.position.z), this.transform.rotation);
-			} else if (num >= 35 && num < 65) { //archers
-				Instantiate (archerA, new Vector3 (this.transform.position.x + z, this.transform.position.y, this.transform.position.z), this.transform.rotation);
-			} else if (num >= 65 && num < 85) {
-				Instantiate (wizA, new Vector3 (this.transform.position.x + z, this.transform.position.y, this.transform.position.z), this.transform.rotation);
+			float distMod = Random.Range (-3f, 3f);
+			if (changeUnit < 35) { //swordsmen
+				Instantiate (swordA, new Vector3 (this.transform.position.x + distMod, this.transform.position.y, this.transform.position.z), this.transform.rotation);
+			} else if (changeUnit >= 35 && changeUnit < 65) { //archers
+				Instantiate (archerA, new Vector3 (this.transform.position.x + distMod, this.transform.position.y, this.transform.position.z), this.transform.rotation);
+			} else if (changeUnit >= 65 && changeUnit < 85) {
+				Instantiate (wizA, new Vector3 (this.transform.position.x + distMod, this.transform.position.y, this.transform.position.z), this.transform.rotation);
 			} else {
-				Instantiate (priestA, new Vector3 (this.transform.position.x + z, this.transform.position.y, this.transform.position.z), this.transform.rotation);
+				Instantiate (priestA, new Vector3 (this.transform.position.x + distMod, this.transform.position.y, this.transform.position.z), this.transform.rotation);
 			}
 		}
 	}
