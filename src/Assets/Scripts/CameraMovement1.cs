@@ -16,7 +16,6 @@ public class CameraMovement1 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 vector = new Vector3(-37.7f, 0, -10);
-        Camera.main.gameObject.transform.position = vector;
+        Camera.main.gameObject.transform.position = new Vector3(-37.7f, 0, -10);
     }
 }
